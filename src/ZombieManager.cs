@@ -499,9 +499,9 @@ public class ZombieManager : MonoBehaviour
 		// never takes effect: 1 - 0.5 = 0.5, then Mathf.Max(1, 0.5) = 1. The field is static and
 		// Start does not reset it.
 		generateStep -= 0.5f;
-		// The per-wave growth applies only once i is past 4, since the fixed table covers waves 0
-		// to 4.
-		if(i>4)
+		// The per-wave growth applies only once i is past 5: the fixed table covers waves 0 to 4,
+		// and wave 5 uses the starting values (wave6 = 12, smallbossnum = 6).
+		if(i>5)
 		{
 			wave6+=2;
 			smallbossnum++;
@@ -581,6 +581,10 @@ public class ZombieManager : MonoBehaviour
 		govermoney.text = string.Empty + playerstate.jinqian;
 		shadishu.text = string .Empty + killed;
 		headshots.text = string .Empty + hdnum;
+		// A streak still running at game over counts toward the best combo too.
+		if(playerstate.combos>maxcombos){
+			maxcombos = playerstate.combos;
+		}
 		combos.text = string.Empty + maxcombos;
 		// No shots used means a 0 hit rate, which avoids a divide by zero.
 		if(playerstate.useedzidan==0)

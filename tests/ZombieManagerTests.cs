@@ -125,19 +125,19 @@ public class ZombieManagerTests
 	}
 
 	[Fact]
-	public void BossesComeAtTheirPlacesAndWavesGrowOncePastTheFifth()
+	public void BossesComeAtTheirPlacesAndWavesGrowFromTheSeventh()
 	{
 		kill = true;
 		while (manager.wave.text != "wave7")
 			Play(1 / 30f);
 		// The last spawn, which ended the wave, appears a frame later.
 		Play(1 / 30f);
-		// Waves of 6, 7, 8, 9 and 12, then wave6 grown from 12 to 14; it grows again as wave7 begins.
-		Assert.Equal(56, spawned.Count);
-		Assert.Equal(16, manager.wave6);
+		// Waves of 6, 7, 8, 9 and 12, then wave6's starting 12; it grows to 14 as wave7 begins.
+		Assert.Equal(54, spawned.Count);
+		Assert.Equal(14, manager.wave6);
 		int[] Places(GameObject prefab) => spawned.Select((zombie, n) => zombie.name == prefab.name + "(Clone)" ? n : -1).Where(n => n >= 0).ToArray();
-		Assert.Equal(new[] { 29, 35, 49 }, Places(manager.Zombie4));
-		Assert.Equal(new[] { 41, 55 }, Places(manager.Zombie6));
+		Assert.Equal(new[] { 29, 35, 48 }, Places(manager.Zombie4));
+		Assert.Equal(new[] { 41, 53 }, Places(manager.Zombie6));
 		Assert.Equal((3f, 7f), (spawned[29].GetComponent<ZombieMovement>().footStep, spawned[29].GetComponent<ZombieMovement>().attackdis));
 		Assert.Equal((2f, 6f), (spawned[41].GetComponent<ZombieMovement>().footStep, spawned[41].GetComponent<ZombieMovement>().attackdis));
 	}
@@ -195,7 +195,7 @@ public class ZombieManagerTests
 		Play(4);
 		string gone = Tag(spawned[0], "gone");
 		(playerstate.jinqian, playerstate.bombleft, playerstate.fenshu, playerstate.useedzidan, playerstate.mingzhong) = (50, 3, 120, 9, 7);
-		(ZombieManager.killed, ZombieManager.hdnum, ZombieManager.maxcombos) = (4, 2, 5);
+		(ZombieManager.killed, ZombieManager.hdnum, ZombieManager.maxcombos, playerstate.combos) = (4, 2, 5, 0);
 		PlayerHealth.hitEffectTime = 1;
 		DragCross.pause = false;
 		manager.gameover();
