@@ -172,9 +172,9 @@ public class ZombieManager : MonoBehaviour
 
 			if (i == 1 && Time.time - preTime > generateStep && ZombieNum <= maxZombieNum && totalZombieNum < waves[i])
 			{
-				int infected = Random.Range(0, 2);
+				int kind = Random.Range(0, 2);
 
-				if (infected == 0)
+				if (kind == 0)
 				{
 					if (runnum < 4)
 					{
@@ -188,7 +188,7 @@ public class ZombieManager : MonoBehaviour
 					}
 				}
 
-				if (infected == 1)
+				if (kind == 1)
 				{
 					if (putongnum < 3)
 					{
@@ -210,9 +210,9 @@ public class ZombieManager : MonoBehaviour
 
 			if (i == 2 && Time.time - preTime > generateStep && ZombieNum <= maxZombieNum && totalZombieNum < waves[i])
 			{
-				int infected = Random.Range(0, 2);
+				int kind = Random.Range(0, 2);
 
-				if (infected == 0)
+				if (kind == 0)
 				{
 					if (runnum < 4)
 					{
@@ -226,7 +226,7 @@ public class ZombieManager : MonoBehaviour
 					}
 				}
 
-				if (infected == 1)
+				if (kind == 1)
 				{
 					if (putongnum < 4)
 					{
@@ -253,11 +253,11 @@ public class ZombieManager : MonoBehaviour
 				if(totalZombieNum < waves[i] - 1)
 				{
 				
-					int infected = Random.Range(0, 3);
+					int kind = Random.Range(0, 3);
 
 					// When both caps are reached, no branch spawns, yet newZombie, still holding
 					// the previous spawn, is added again and the counters still advance.
-					if (infected == 0)
+					if (kind == 0)
 					{
 						if (putongnum < 4)
 						{
@@ -271,7 +271,7 @@ public class ZombieManager : MonoBehaviour
 						}
 					}
 
-					if (infected == 1)
+					if (kind == 1)
 					{
 						if (putongnum < 5)
 						{
@@ -285,7 +285,7 @@ public class ZombieManager : MonoBehaviour
 						}
 					}
 
-					if (infected == 2)
+					if (kind == 2)
 					{
 						if (putongnum < 5)
 						{
@@ -339,9 +339,9 @@ public class ZombieManager : MonoBehaviour
 				else 
 				{
 				
-					int infected = Random.Range(0, 3);
+					int kind = Random.Range(0, 3);
 
-					if (infected == 0)
+					if (kind == 0)
 					{
 						if (runnum < 5)
 						{
@@ -355,7 +355,7 @@ public class ZombieManager : MonoBehaviour
 						}
 					}
 
-					if (infected == 1)
+					if (kind == 1)
 					{
 						if (putongnum < 5)
 						{
@@ -369,7 +369,7 @@ public class ZombieManager : MonoBehaviour
 						}
 					}
 
-					if (infected == 2)
+					if (kind == 2)
 					{
 						if (runnum < 5)
 						{
@@ -424,9 +424,9 @@ public class ZombieManager : MonoBehaviour
 				else 
 				{
 				
-					int infected = Random.Range(0, 3);
+					int kind = Random.Range(0, 3);
 
-					if (infected == 0)
+					if (kind == 0)
 					{
 						if (runnum < runmax)
 						{
@@ -440,7 +440,7 @@ public class ZombieManager : MonoBehaviour
 						}
 					}
 
-					if (infected == 1)
+					if (kind == 1)
 					{
 						if (putongnum < putongmax)
 						{
@@ -454,7 +454,7 @@ public class ZombieManager : MonoBehaviour
 						}
 					}
 
-					if (infected == 2)
+					if (kind == 2)
 					{
 						if (putongnum < putongmax)
 						{
@@ -713,8 +713,8 @@ public class ZombieManager : MonoBehaviour
 	private void putong()
 	{
 		// One spawn in three from putong or run is a crawler instead.
-		int infected = Random.Range(0,3);//putong diao luo or new lai
-		if(infected==0)
+		int kind = Random.Range(0,3);//putong diao luo or new lai
+		if(kind==0)
 		{
 			crawl();
 		}
@@ -756,8 +756,8 @@ public class ZombieManager : MonoBehaviour
 
 	private void run()
 	{
-		int infected = Random.Range(0,3);//putong diao luo or new lai
-		if(infected==0)
+		int kind = Random.Range(0,3);//putong diao luo or new lai
+		if(kind==0)
 		{
 			crawl();
 		}
