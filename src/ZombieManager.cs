@@ -595,7 +595,7 @@ public class ZombieManager : MonoBehaviour
 		else
 		{
 			// Hit rate is a percentage rounded down, for example 7 hits from 9 shots = 77.
-			hitrate = (int)((float)playerstate.mingzhong/(float)playerstate.useedzidan*100f);
+			hitrate = (int)((float)playerstate.mingzhong/playerstate.useedzidan*100f);
 			usedbomb.text = string.Empty + hitrate + "%";
 		}
 		// The game over screen shows the wave as i + 1, but the leaderboard saves the zero-based
@@ -666,8 +666,7 @@ public class ZombieManager : MonoBehaviour
 		if(iOne<2)
 		{
 			newZombie = (GameObject)Instantiate(Zombie1, zombiepoint[1].position, Zombie1.transform.rotation);
-			string name2 = "line2";
-				newZombie.GetComponent<ZombieMovement>().line = GameObject.Find(name2);
+				newZombie.GetComponent<ZombieMovement>().line = GameObject.Find("line2");
 				newZombie.GetComponent<ZombieMovement>().footStep = 3.5f;
 				newZombie.GetComponent<ZombieMovement>().walkName = "walk";
 			newZombie.SetActive(true);
